@@ -1,0 +1,11 @@
+using Vuforia;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// Concrete, attachable form of the abstract marker behaviour; adds nothing.
+    /// </summary>
+    public class MarkerBehaviour : MarkerAbstractBehaviour
+    {
+    }
+}

@@ -1,0 +1,221 @@
+using UnityEngine;
+
+/// <summary>
+/// Joystick walk controller; this one moves 0.007 per frame.
+/// </summary>
+public class WalkScript14 : MonoBehaviour {
+	
+	//ジョイスティックへのアクセス用変数
+	private GameObject obj;
+	private JoyStickScript script;
+	public Vector3 turn;//回転を格納する用
+	
+	private Vector2 move;//角度から計算した移動量を格納
+	private Vector3 movePos;//動かす用のベクトル
+	private Vector3 natural_Rot;
+	private Vector3 natural_Pos;
+	
+	private Vector3 Now_Pos;
+	private Vector3 fix_pos;
+	
+	private float moveAngle;//動きたい方向の角度
+	
+	public bool bShowContent = false;
+	public int ContentID;
+	public bool PosFix = false;	
+	
+	public int cnt = 0;
+	
+	private string ANI_WAIT = "wait";
+	private string ANI_WALK = "walk";
+	private string ANI_WAIT_1 = "wait_1";
+	private string ANI_WALK_1 = "walk_1";
+	
+	private float rotation_speed = 8.0f;
+	
+	private float lockAngle = 10.0f;
+	
+	private float touchMoveAtan;
+	private float touchMoveAngle;
+	
+	private bool evenflag;
+	/// <summary>
+	/// オーディオクリップ
+	/// </summary>
+	private Object[] audioClips;
+	/// <summary>
+	/// オーディオクリップLoad用パス
+	/// </summary>
+	public string audio_path;
+	/// <summary>
+	/// ManagerからAudio情報を取得する用
+	/// </summary>
+	GlobalScript_14 GloScript;
+	
+	//進行度：スプライン曲線用
+	private float AniTime;
+	
+	//アニメーションステート
+	private AnimationState state;
+	
+	//エフェクト管理
+	private int effectCount;
+	public GameObject[] footEffect;
+	private Vector3 ObjPosion;
+	public GameObject[] footDummy;
+	
+	void Start() {
+		GetAudioClips();
+		GloScript = transform.GetComponent<GlobalScript_14>();
+			
+		obj = GameObject.FindGameObjectWithTag("JoyStick");
+		// A GameObject tagged JoyStick is required before Start.
+		script = obj.GetComponent<JoyStickScript>();
+		
+		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
+	}
+	/// <summary>
+	/// iPadでの音声エラー回避用メソッド
+	/// </summary>
+	private void GetAudioClips() {
+		//配列初期化
+		audioClips = new Object[15];
+		audioClips = Resources.LoadAll(audio_path);
+		//とりあえずAudioクリップを止める
+		transform.audio.Stop();
+	}
+	
+	void Update () {
+		
+		//Base管理情報
+		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
+		//マーカー管理情報
+		GameObject CheckObj = GameObject.FindGameObjectWithTag("TrackerCheck");
+		CheckMarkerScript CheckMarker = CheckObj.GetComponent<CheckMarkerScript>();
+		
+		// Nothing moves or plays unless this ContentID's marker is currently found.
+		if (CheckMarker.GetFoundContentID(ContentID)){
+			
+			turn = transform.localEulerAngles;
+			
+			if(script.touchIn){
+			
+				//モデルの角度をなめらかに移動方向に合わせていく処理
+				if (script.MoveAngle > moveAngle) {
+					// An exact 180-degree gap falls through both checks and leaves the angle
+					// unchanged.
+					if (script.MoveAngle - moveAngle < 180) {
+						if (script.MoveAngle - moveAngle < rotation_speed) {
+							moveAngle = script.MoveAngle;
+						} else {
+							moveAngle += rotation_speed;
+						}
+					} else if (script.MoveAngle - moveAngle > 180) {
+						moveAngle -= rotation_speed;
+						if (moveAngle < 0) moveAngle += 360;
+					}
+				} else {
+					if (moveAngle - script.MoveAngle < 180) {
+						if (moveAngle - script.MoveAngle < rotation_speed) {
+							moveAngle = script.MoveAngle;
+						} else {
+							moveAngle -= rotation_speed;
+						}
+					} else if (moveAngle - script.MoveAngle > 180) {
+						moveAngle += rotation_speed;
+						if (moveAngle > 0) moveAngle -= 360;
+					}
+				}
+				
+				// Example: moveAngle 90 gives yaw 180; moveAngle 280 gives -10, then 350.
+				if((270-moveAngle)<0)
+					turn.y = 270-moveAngle+360;
+				else
+					turn.y = 270-moveAngle;
+				
+				transform.localEulerAngles = turn;
+				
+				//角度からベクトル成分に変換
+				float angle = moveAngle * Mathf.PI / 180;
+				//角度から２次元ベクトルを求め、２次元ベクトルにスピードを乗算する
+				move.x = Mathf.Cos(angle);
+				move.y = Mathf.Sin(angle);
+				// Distance is per frame, so the walk speed follows the frame rate. Example:
+				// moveAngle 180 raises x by 0.007.
+				move.x *= 0.007f;
+				move.y *= 0.007f;
+				
+				//現在値を movePos に取得
+				movePos = transform.localPosition;
+				//ジョイスティックの成分を足す
+				movePos.x -= move.x;
+				movePos.z -= move.y;
+				//モデルの現在位置に値を代入
+				transform.localPosition = movePos;
+			}else{
+				
+				for(int i = 0; i<footEffect.Length; ++i ){
+					// A footprint still mid-animation stays visible until it finishes.
+					if(!footEffect[i].transform.animation.isPlaying)
+						SetRenderControl(footEffect[i],false);
+				}
+				
+			}
+			
+			// Overrides the joystick yaw for this frame because it runs afterwards.
+			if(script.defaultAngle == true){
+				turn.y = 340f;
+				transform.localEulerAngles = turn;
+			}
+			
+			if(BaseButton.walk && !BaseButton.roar && !BaseButton.eat_1){
+					
+					// The idle loop cannot interrupt "enter" or run while initFlag is set.
+					if(!script.touchIn &&  !(transform.animation.IsPlaying(ANI_WAIT))
+						&& !(transform.animation.IsPlaying("enter")) 
+						&& !GloScript.initFlag
+						)
+					{
+						transform.audio.Stop();
+
+						 transform.audio.loop = true;
+						// audioClips[1] is the idle sound and [2] the walk sound, in LoadAll
+						// order; at least three clips are needed.
+						transform.audio.clip = (AudioClip)audioClips[1];
+						 transform.audio.Play();
+						transform.animation.CrossFade(ANI_WAIT,0.5f);
+					}else if(script.touchIn && !(transform.animation.IsPlaying(ANI_WALK))){
+						state = animation[ANI_WALK];
+						 transform.audio.loop = true;
+						transform.audio.clip = (AudioClip)audioClips[2];
+						 transform.audio.Play();
+						transform.animation.CrossFade(ANI_WALK,0.5f);
+						//エフェクト制御の初期化
+						effectCount =0;
+					}
+			}
+				evenflag = false;
+		}else{
+			//オブジェクトのレンダー制御
+			for(int i = 0; i<footEffect.Length; ++i ){
+				// With the marker lost, every footprint is hidden regardless of its animation.
+				SetRenderControl(footEffect[i],false);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// オブジェクトのレンダー制御
+	/// </summary>
+	private void SetRenderControl(GameObject Obj,bool flag){
+		// Covers child renderers; enabled is written only when it differs.
+		Renderer[] renderers = Obj.transform.GetComponentsInChildren<Renderer>();
+		foreach(Renderer renderer in renderers){
+			if(renderer.enabled != flag){
+				renderer.enabled = flag;
+			}
+		}
+	}
+}

@@ -1,0 +1,221 @@
+using UnityEngine;
+
+/// <summary>
+/// Joystick walk controller; this one moves 0.013 per frame.
+/// </summary>
+public class WalkScript15 : MonoBehaviour {
+	
+	GameObject obj;
+	JoyStickScript script;
+	public Vector3 turn;//回転を格納する用
+	
+	Vector2 move;//角度から計算した移動量を格納
+	Vector3 movePos;//動かす用のベクトル
+	Vector3 natural_Rot;
+	Vector3 natural_Pos;
+	
+	Vector3 Now_Pos;
+	Vector3 fix_pos;
+	
+	float moveAngle;//動きたい方向の角度
+	
+	public bool bShowContent = false;
+	public int ContentID;
+	public bool PosFix = false;	
+	
+	public int cnt = 0;
+	
+	string ANI_WAIT = "wait";
+	string ANI_WALK = "walk";
+	string ANI_WAIT_1 = "wait_1";
+	string ANI_WALK_1 = "walk_1";
+	
+	float rotation_speed = 8.0f;
+	
+	float lockAngle = 10.0f;
+	
+	float touchMoveAtan;
+	float touchMoveAngle;
+	
+	bool evenflag;
+	/// <summary>
+	/// オーディオクリップ
+	/// </summary>
+	private Object[] audioClips;
+	/// <summary>
+	/// オーディオクリップLoad用パス
+	/// </summary>
+	public string audio_path;
+	/// <summary>
+	/// ManagerからAudio情報を取得する用
+	/// </summary>
+	GlobalScript_15 GloScript;
+	
+	//進行度：スプライン曲線用
+	private float AniTime;
+	
+	//アニメーションステート
+	private AnimationState state;
+	
+	//エフェクト管理
+	private int effectCount;
+	public GameObject[] footEffect;
+	private Vector3 ObjPosion;
+	public GameObject[] footDummy;
+	
+	void Start() {
+		GetAudioClips();
+		GloScript = transform.GetComponent<GlobalScript_15>();
+			
+		obj = GameObject.FindGameObjectWithTag("JoyStick");
+		// Throws unless an object tagged JoyStick exists.
+		script = obj.GetComponent<JoyStickScript>();
+		
+		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
+	}
+	/// <summary>
+	/// iPadでの音声エラー回避用メソッド
+	/// </summary>
+	private void GetAudioClips() {
+		//配列初期化
+		audioClips = new Object[15];
+		audioClips = Resources.LoadAll(audio_path);
+		//とりあえずAudioクリップを止める
+		transform.audio.Stop();
+	}
+	
+	void Update () {
+		
+		//Base管理情報
+		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
+		//マーカー管理情報
+		GameObject CheckObj = GameObject.FindGameObjectWithTag("TrackerCheck");
+		CheckMarkerScript CheckMarker = CheckObj.GetComponent<CheckMarkerScript>();
+		
+		// All movement, sound and animation below happen only while this ContentID's marker is
+		// found.
+		if (CheckMarker.GetFoundContentID(ContentID)){
+			
+			turn = transform.localEulerAngles;
+			
+			if(script.touchIn){
+			
+				//モデルの角度をなめらかに移動方向に合わせていく処理
+				if (script.MoveAngle > moveAngle) {
+					// When the gap is exactly 180, neither branch runs and the angle stays put.
+					if (script.MoveAngle - moveAngle < 180) {
+						if (script.MoveAngle - moveAngle < rotation_speed) {
+							moveAngle = script.MoveAngle;
+						} else {
+							moveAngle += rotation_speed;
+						}
+					} else if (script.MoveAngle - moveAngle > 180) {
+						moveAngle -= rotation_speed;
+						if (moveAngle < 0) moveAngle += 360;
+					}
+				} else {
+					if (moveAngle - script.MoveAngle < 180) {
+						if (moveAngle - script.MoveAngle < rotation_speed) {
+							moveAngle = script.MoveAngle;
+						} else {
+							moveAngle -= rotation_speed;
+						}
+					} else if (moveAngle - script.MoveAngle > 180) {
+						moveAngle += rotation_speed;
+						if (moveAngle > 0) moveAngle -= 360;
+					}
+				}
+				
+				// Converts the stick angle to yaw. Example: moveAngle 270 gives 0; moveAngle 271
+				// gives -1, then 359.
+				if((270-moveAngle)<0)
+					turn.y = 270-moveAngle+360;
+				else
+					turn.y = 270-moveAngle;
+				
+				transform.localEulerAngles = turn;
+				
+				//角度からベクトル成分に変換
+				float angle = moveAngle * Mathf.PI / 180;
+				//角度から２次元ベクトルを求め、２次元ベクトルにスピードを乗算する
+				move.x = Mathf.Cos(angle);
+				move.y = Mathf.Sin(angle);
+				// Each frame moves 0.013 units against (cos, sin), with no time scaling.
+				move.x *= 0.013f;
+				move.y *= 0.013f;
+				
+				//現在値を movePos に取得
+				movePos = transform.localPosition;
+				//ジョイスティックの成分を足す
+				movePos.x -= move.x;
+				movePos.z -= move.y;
+				//モデルの現在位置に値を代入
+				transform.localPosition = movePos;
+				
+			}else{
+				
+				for(int i = 0; i<footEffect.Length; ++i ){
+					// Finished footprints are hidden; running ones are left to complete.
+					if(!footEffect[i].transform.animation.isPlaying)
+						SetRenderControl(footEffect[i],false);
+				}
+				
+			}
+			
+			// Set after the joystick yaw, so it wins when active.
+			if(script.defaultAngle == true){
+				turn.y = 340f;
+				transform.localEulerAngles = turn;
+			}
+			
+				if(BaseButton.walk && !BaseButton.roar && !BaseButton.eat_1){
+					
+					// Idle starts only after "enter" has finished and initFlag is false.
+					if(!script.touchIn &&  !(transform.animation.IsPlaying(ANI_WAIT))
+						&& !(transform.animation.IsPlaying("enter")) 
+						&& !GloScript.initFlag
+						)
+					{
+						transform.audio.Stop();
+
+						 transform.audio.loop = true;
+						// Clip 1 is the idle sound and clip 2 the walk sound, in Resources.LoadAll
+						// order.
+						transform.audio.clip = (AudioClip)audioClips[1];
+						 transform.audio.Play();
+						transform.animation.CrossFade(ANI_WAIT,0.5f);
+					}else if(script.touchIn && !(transform.animation.IsPlaying(ANI_WALK))){
+						state = animation[ANI_WALK];
+						 transform.audio.loop = true;
+						transform.audio.clip = (AudioClip)audioClips[2];
+						 transform.audio.Play();
+						transform.animation.CrossFade(ANI_WALK,0.5f);
+						//エフェクト制御の初期化
+						effectCount =0;
+					}
+				}
+				evenflag = false;
+		}else{
+			//オブジェクトのレンダー制御
+			for(int i = 0; i<footEffect.Length; ++i ){
+				// Hides every footprint while the marker is lost.
+				SetRenderControl(footEffect[i],false);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// オブジェクトのレンダー制御
+	/// </summary>
+	private void SetRenderControl(GameObject Obj,bool flag){
+		// Includes children and skips renderers already in the requested state.
+		Renderer[] renderers = Obj.transform.GetComponentsInChildren<Renderer>();
+		foreach(Renderer renderer in renderers){
+			if(renderer.enabled != flag){
+				renderer.enabled = flag;
+			}
+		}
+	}
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Loading screen for the "OceanMap" scene. It uses a shorter linger (DELAY 30) after the load is
+/// done.
+/// </summary>
+public class smartTOmap :MonoBehaviour {
+	
+	private Texture2D loadbar;
+	private Texture2D loadbarbg;
+	
+	private Rect barRect;
+	private Rect barbgRect;
+	
+	private GUIStyle barStyle;
+	private GUIStyle barbgStyle;
+	
+	private bool isLoadScene = false;
+	public AsyncOperation async = null; // Unity3d에서 제공하는 비동기 객체
+	
+	public int complete = 0;
+	int DELAY = 30;
+	
+	void Awake() {
+
+	}
+	
+	void Start () {
+
+		
+		float x = (((Screen.width)-(Screen.width*0.5f))/2f + (Screen.height*0.015f));
+		float y = (Screen.height/3)*2 + (Screen.height*0.015f);
+		
+		float x1 = (((Screen.width)-(Screen.width*0.5f))/2f);
+		float y1 = (Screen.height/3)*2;
+		
+		float w = Screen.width*0.45f;
+		float h = Screen.height*0.035f;
+		
+		float w2 = Screen.width*0.55f;
+		float h2 = Screen.height*0.07f;
+		
+		barStyle = new GUIStyle();    
+		barStyle.alignment = TextAnchor.MiddleCenter;    
+		barStyle.normal.background = loadbar;
+		
+		barbgStyle = new GUIStyle(); 
+		barbgStyle.alignment = TextAnchor.MiddleCenter;   
+		barbgStyle.normal.background = loadbarbg;
+		
+		barRect = new Rect(x,y,w,h); 
+		barbgRect = new Rect(x1,y1,w2,h2); 
+		
+		StartCoroutine("StartLoad","OceanMap");
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	// 로딩 바 진행 코루틴
+	IEnumerator StartLoad(string scene)
+	{
+		if(isLoadScene == false)
+		{
+			// Guard so a second StartLoad call cannot start a second scene load.
+			isLoadScene = true;
+			// This runs synchronously before the first yield, so async is already set when OnGUI
+			// first reads it.
+			async = Application.LoadLevelAsync(scene);
+			while(!async.isDone){ //로딩 진행 상태 100% (isDone이 True로 될때까지)
+				yield return true;
+			}
+			
+		}
+	}
+	
+	// 화면에 그려줄 내용들
+	void OnGUI()
+	{	
+		
+		if(async.isDone)
+		{
+			// After loading finishes, complete counts OnGUI calls up to 30. The bar stays drawn
+			// until complete reaches 30.
+			complete++;
+			if(complete > DELAY)
+			{
+				complete = DELAY;
+			}
+		}
+		
+		if(complete < DELAY)
+		{
+			GUI.depth = -10;
+			GUI.Label(barbgRect,string.Empty,barbgStyle);
+			if(isLoadScene == true)
+			{
+				// The fill width follows progress. On a 1000 px wide screen at progress 0.5, the
+				// width is 295 px.
+				barRect.width = Screen.width*0.59f*async.progress;
+				GUI.Label(barRect,string.Empty,barStyle);
+			}
+		}
+	}
+}
