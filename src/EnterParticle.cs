@@ -43,6 +43,7 @@ public class EnterParticle : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+		bool tracking = script_Help.GetTrackerState ();
 		for(int i = 0; i < Targets.Length; i++)
 		{
 			// Picks the target whose ContentID matches the current one. If none matches, Target
@@ -54,7 +55,7 @@ public class EnterParticle : MonoBehaviour {
 			}
 		}
 		
-		if(script_Help.GetTrackerState ()== true && Target.transform.animation.IsPlaying("enter") == true)
+		if(tracking == true && Target.transform.animation.IsPlaying("enter") == true)
 		{
 			RenderControl(true);
 		}else{

@@ -45,10 +45,11 @@ namespace UnityEngine
 
         internal static void BeginFrame()
         {
-            LastFrame = drawn.ToList();
             drawn.Clear();
             clickTaken = false;
         }
+
+        internal static void EndFrame() => LastFrame = drawn.ToList();
 
         public static void Label(Rect position, string text, GUIStyle style) =>
             drawn.Add(new Drawn { Kind = "Label", Rect = position, Texture = style?.normal.background });

@@ -90,6 +90,7 @@ namespace UnityEngine
                 }
             GUI.BeginFrame();
             foreach (var b in Live()) if (b && b.started) Call(b, "OnGUI");
+            GUI.EndFrame();
             Resume(c => c.waitingFor is WaitForEndOfFrame);
             Time.Advance();
             foreach (var op in loads.ToList()) op.Step();
@@ -136,7 +137,8 @@ namespace UnityEngine
         static void Report(Exception e)
         {
             Errors.Add(e);
-            Print($"[error] {e.GetType().Name}: {e.Message}");
+            var where = (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
+            Print($"[error] {e.GetType().Name}: {e.Message} {where}");
         }
     }
 
