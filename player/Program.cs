@@ -14,6 +14,7 @@ public static class Program
     {
         Scenes.Register();
         Host.LoadScene(Scenes.First);
+        Host.Frame();
         var player = new Commands(Console.Out);
         string line;
         while ((line = Console.ReadLine()) != null && player.Run(line)) { }
@@ -113,5 +114,6 @@ public class Commands
             photos[file] = written;
             if (photosKnown) output.WriteLine($"[file] {file} ({new FileInfo(file).Length} bytes)");
         }
+        photosKnown = true;
     }
 }

@@ -54,6 +54,14 @@ public static class Scenes
         go.AddComponent<BoxCollider>();
     }
 
+    /// <summary>The marker prefab's placeholder plane, which its TurnOffBehaviour removes at run time.</summary>
+    static void Plane(GameObject marker)
+    {
+        marker.AddComponent<MeshRenderer>();
+        marker.AddComponent<MeshFilter>();
+        marker.AddComponent<TurnOffBehaviour>();
+    }
+
     static GameObject Camera(string name)
     {
         var camera = Make(name, "MainCamera");
@@ -73,6 +81,7 @@ public static class Scenes
             var marker = Make(card, card);
             marker.AddComponent<MarkerBehaviour>().TrackableName = card;
             marker.AddComponent<Alredex_Marker_DefaultTrackableEventHandler>();
+            Plane(marker);
         }
     }
 
@@ -132,6 +141,7 @@ public static class Scenes
             var card = Make("Card" + n, "Target");
             card.AddComponent<MarkerBehaviour>().TrackableName = "Card" + n;
             card.AddComponent<DefaultTrackableEventHandler>().pageID = n;
+            Plane(card);
             Sound(card, "Sound/music", true);
 
             var creature = creatures[n - 1] = Make("Creature" + n, "Target1", card.transform);

@@ -110,9 +110,7 @@ public class EventbuttonScript : MonoBehaviour {
 	}
 	
 	public void OnGUI(){
-		if(GUI.Button (FinishRect,string.Empty,FinishStyle)){
-			Application.LoadLevel ("eventTOsmart");
-		}
+		makeButtons();
 	}
 	
 	public void makeButtons() {

@@ -35,6 +35,9 @@ public class button1 : MonoBehaviour {
 		float barbgWidth = Screen.width * 0.75f;
 		float barbgHeight = Screen.height * 0.1f;
 
+		loadbar = Resources.Load("Images/GUI/bar") as Texture2D;
+		loadbarbg = Resources.Load("Images/GUI/bar_bg") as Texture2D;
+
 		barStyle = new GUIStyle ();
 		barStyle.alignment = TextAnchor.MiddleCenter;
 		barStyle.normal.background = loadbar;

@@ -41,6 +41,9 @@ public class smartTOmap :MonoBehaviour {
 		float w2 = Screen.width*0.55f;
 		float h2 = Screen.height*0.07f;
 		
+		loadbar = Resources.Load("Images/GUI/bar") as Texture2D;
+		loadbarbg = Resources.Load("Images/GUI/bar_bg") as Texture2D;
+
 		barStyle = new GUIStyle();    
 		barStyle.alignment = TextAnchor.MiddleCenter;    
 		barStyle.normal.background = loadbar;

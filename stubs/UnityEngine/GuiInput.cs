@@ -31,7 +31,7 @@ namespace UnityEngine
         public string Kind;
         public Rect Rect;
         public Texture2D Texture;
-        public override string ToString() => $"{Kind} {Rect} {(Texture ? Texture.name : "-")}";
+        public override string ToString() => $"{Kind} {Rect} {(!Texture ? "-" : Texture.name == "" ? "(unnamed)" : Texture.name)}";
     }
 
     public static class GUI

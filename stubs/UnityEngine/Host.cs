@@ -81,7 +81,7 @@ namespace UnityEngine
             for (var fresh = Live().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Live().Where(b => !b.started).ToList())
                 foreach (var b in fresh) { b.started = true; Call(b, "Start"); }
             foreach (var b in Live()) if (b && b.started) Call(b, "Update");
-            Resume(c => c.waitingFor is WaitForSeconds ? Time.time >= c.resumeAt : !(c.waitingFor is WaitForEndOfFrame));
+            Resume(c => c.waitingFor is WaitForSeconds ? Time.time + 1e-4f >= c.resumeAt : !(c.waitingFor is WaitForEndOfFrame));
             foreach (var go in objects.Where(o => o && o.activeInHierarchy).ToList())
                 foreach (var c in go.components.ToList())
                 {
@@ -145,8 +145,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 30f;
-        public static float time { get; private set; }
-        internal static void Advance() => time += deltaTime;
+        static int frames;
+        public static float time => frames / 30f;
+        internal static void Advance() => frames++;
     }
 
     public class YieldInstruction { }
