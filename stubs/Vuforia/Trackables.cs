@@ -26,6 +26,12 @@ namespace Vuforia
             handlers.Add(handler);
         }
 
+        /// <summary>The tracker's first update: a card not seen yet is reported not found.</summary>
+        void Update()
+        {
+            if (CurrentStatus == Status.UNKNOWN) OnTrackerUpdate(Status.NOT_FOUND);
+        }
+
         /// <summary>The tracker's report: the new status goes to every registered handler.</summary>
         public void OnTrackerUpdate(Status newStatus)
         {
