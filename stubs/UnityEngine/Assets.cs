@@ -90,8 +90,6 @@ namespace UnityEngine
             Array.Clear(pixels, 0, pixels.Length);
         }
 
-        public void ReadPixels(Rect source, int destX, int destY) => ReadPixels(source, destX, destY, true);
-
         public void Apply() { }
 
         public byte[] EncodeToPNG()

@@ -77,7 +77,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        sealed class Finger { public Vector2 pos, last; public bool down, lifted, fresh; public TouchPhase phase; }
+        sealed class Finger { public Vector2 pos, last; public bool lifted, fresh; public TouchPhase phase; }
         static readonly SortedDictionary<int, Finger> fingers = new SortedDictionary<int, Finger>();
         static List<Touch> touches = new List<Touch>();
         static bool mouseDown, mouseUp;
@@ -88,7 +88,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-        public static bool GetMouseButton(int button) => button == 0 && fingers.TryGetValue(0, out var f) && f.down;
 
         internal static Vector2 GuiPoint(Vector3 p) => new Vector2(p.x, Screen.height - p.y);
 
@@ -118,7 +117,6 @@ namespace UnityEngine
                 f.phase = f.lifted ? TouchPhase.Ended : f.fresh ? TouchPhase.Began
                     : (delta.x != 0 || delta.y != 0) ? TouchPhase.Moved : TouchPhase.Stationary;
                 f.fresh = false;
-                f.down = !f.lifted;
                 touches.Add(new Touch { fingerId = id, position = f.pos, deltaPosition = f.phase == TouchPhase.Moved ? delta : Vector2.zero, phase = f.phase });
                 f.last = f.pos;
                 if (id != 0) continue;
