@@ -14,9 +14,12 @@ public static class App
 {
     public static StringWriter Output;
 
-    /// <summary>Starts a scene afresh (prefs cleared), with output captured.</summary>
+    /// <summary>Starts a scene afresh (fingers lifted, prefs cleared), with output captured.</summary>
     public static void Open(string scene)
     {
+        Input.Lift(0);
+        Input.Lift(1);
+        Host.Frame();
         Scenes.Register();
         PlayerPrefs.DeleteAll();
         Host.Errors.Clear();
