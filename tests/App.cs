@@ -42,4 +42,8 @@ public static class App
 
     public static bool Drawn(string texture) =>
         System.Linq.Enumerable.Any(GUI.LastFrame, d => d.Texture && d.Texture.name == texture);
+
+    /// <summary>The one thing drawn last frame with this texture.</summary>
+    public static UnityEngine.Drawn Drawing(string texture) =>
+        System.Linq.Enumerable.Single(GUI.LastFrame, d => d.Texture && d.Texture.name == texture);
 }

@@ -29,7 +29,7 @@ public class ArRulesTests
         Assert.Equal(state, joy.JoyState);
         Assert.Equal(angle, joy.MoveAngle, 2);
         Assert.Equal(52.5, joy.MoveLength, 3);
-        var knob = ArSceneTests.At("JoyMainD").Rect;
+        var knob = App.Drawing("JoyMainD").Rect;
         double unit = 52.5 / Math.Sqrt(dx * dx + dy * dy);
         Assert.Equal(150 + dx * unit, knob.x + 30, 2);
         Assert.Equal(510 + dy * unit, knob.y + 30, 2);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class ArSceneTests
 {
-    internal static Drawn At(string texture) => GUI.LastFrame.LastOrDefault(d => d.Texture && d.Texture.name == texture);
-
     static bool Shown(string name) => App.Find(name).GetComponent<Renderer>().enabled;
 
     [Fact]
@@ -55,21 +53,21 @@ public class ArSceneTests
     {
         App.Open("globalsmart");
         App.Run("card Card2 seen\nframes 12");
-        Assert.Equal(590, At("Bt_bg").Rect.x);
-        Assert.Equal(545, At("show_btn").Rect.x);
+        Assert.Equal(590, App.Drawing("Bt_bg").Rect.x);
+        Assert.Equal(545, App.Drawing("show_btn").Rect.x);
 
         App.Run("tap 567 545\nframes 3");
-        Assert.InRange(At("Bt_bg").Rect.x, 591, 999);
+        Assert.InRange(App.Drawing("Bt_bg").Rect.x, 591, 999);
         App.Run("frames 10");
-        Assert.Equal(1000, At("Bt_bg").Rect.x);
-        Assert.Equal(new Rect(955, 500, 45, 90), At("hidden_btn").Rect);
+        Assert.Equal(1000, App.Drawing("Bt_bg").Rect.x);
+        Assert.Equal(new Rect(955, 500, 45, 90), App.Drawing("hidden_btn").Rect);
         App.Run("tap 645 545\nframes 2");
         Assert.False(App.Playing("Creature2", "eat"));
 
         App.Run("tap 977 545\nframes 12");
-        Assert.Equal(590, At("Bt_bg").Rect.x);
-        Assert.Equal(new Rect(600, 500, 90, 90), At("EatA").Rect);
-        Assert.Equal(545, At("show_btn").Rect.x);
+        Assert.Equal(590, App.Drawing("Bt_bg").Rect.x);
+        Assert.Equal(new Rect(600, 500, 90, 90), App.Drawing("EatA").Rect);
+        Assert.Equal(545, App.Drawing("show_btn").Rect.x);
         Assert.Empty(Host.Errors);
     }
 
@@ -128,12 +126,12 @@ public class ArSceneTests
     {
         App.Open("globalsmart");
         App.Run("card Card11 seen\nframes 70\ntap 945 545");
-        Assert.NotNull(At("captureBack"));
-        Assert.NotNull(At("capture_ing"));
+        Assert.True(App.Drawn("captureBack"));
+        Assert.True(App.Drawn("capture_ing"));
         App.Run("frames 1");
-        Assert.Null(At("capture_ing"));
-        Assert.Null(At("EatA"));
-        Assert.Null(At("JoyBg"));
+        Assert.False(App.Drawn("capture_ing"));
+        Assert.False(App.Drawn("EatA"));
+        Assert.False(App.Drawn("JoyBg"));
         var preview = GUI.LastFrame.Single(d => d.Rect.Equals(new Rect(175, 120, 650, 390)));
         Assert.True(preview.Texture && preview.Texture.width == 1000 && preview.Texture.height == 600);
 
@@ -141,9 +139,9 @@ public class ArSceneTests
         Assert.Contains("MEDIA_SCANNER_SCAN_FILE", App.Output.ToString());
         Assert.Contains("sendBroadcast", App.Output.ToString());
         App.Run("frames 60");
-        Assert.NotNull(At("captureSave_ok"));
+        Assert.True(App.Drawn("captureSave_ok"));
         App.Run("frames 40");
-        Assert.Null(At("captureSave_ok"));
+        Assert.False(App.Drawn("captureSave_ok"));
 
         App.Run("tap 630 480");
         Assert.Contains("startActivity", App.Output.ToString());
@@ -151,9 +149,9 @@ public class ArSceneTests
 
         App.Run("tap 840 125\nframes 1");
         Assert.False(App.Get<BasebuttonScript>("GUI_base").photo_Show);
-        Assert.Null(At("captureBack"));
-        Assert.NotNull(At("CameraA"));
-        Assert.NotNull(At("JoyBg"));
+        Assert.False(App.Drawn("captureBack"));
+        Assert.True(App.Drawn("CameraA"));
+        Assert.True(App.Drawn("JoyBg"));
         Assert.Empty(Host.Errors);
     }
 
@@ -166,13 +164,13 @@ public class ArSceneTests
         App.Run("card Card8 seen\nframes 2");
         Assert.True(sparks.isPlaying);
         Assert.True(Shown("Sparks"));
-        Assert.NotNull(At("ReplayD"));
-        Assert.Null(At("ReplayA"));
+        Assert.True(App.Drawn("ReplayD"));
+        Assert.False(App.Drawn("ReplayA"));
 
         App.Run("frames 70");
         Assert.False(sparks.isPlaying);
         Assert.False(Shown("Sparks"));
-        Assert.NotNull(At("ReplayA"));
+        Assert.True(App.Drawn("ReplayA"));
 
         App.Run("tap 810 50\nframes 2");
         Assert.True(App.Playing("Creature8", "enter"));
@@ -187,16 +185,16 @@ public class ArSceneTests
     {
         App.Open("globalsmart");
         App.Run("card Card15 seen\nframes 70\ntap 880 50\nframes 1");
-        Assert.Equal(new Rect(0, 0, 1000, 600), At("helpBox_home").Rect);
-        Assert.NotNull(At("close"));
-        Assert.Null(At("EatA"));
-        Assert.Null(At("HomeA"));
-        Assert.Null(At("JoyBg"));
+        Assert.Equal(new Rect(0, 0, 1000, 600), App.Drawing("helpBox_home").Rect);
+        Assert.True(App.Drawn("close"));
+        Assert.False(App.Drawn("EatA"));
+        Assert.False(App.Drawn("HomeA"));
+        Assert.False(App.Drawn("JoyBg"));
 
         App.Run("tap 925 75\nframes 1");
-        Assert.Null(At("helpBox_home"));
-        Assert.NotNull(At("EatA"));
-        Assert.NotNull(At("JoyBg"));
+        Assert.False(App.Drawn("helpBox_home"));
+        Assert.True(App.Drawn("EatA"));
+        Assert.True(App.Drawn("JoyBg"));
         Assert.Equal("globalsmart", Host.SceneName);
 
         App.Run("tap 950 50");
@@ -209,7 +207,7 @@ public class ArSceneTests
     {
         App.Open("globalsmart");
         App.Run("card Card5 seen\nframes 2");
-        Assert.NotNull(At("JoyHide"));
+        Assert.True(App.Drawn("JoyHide"));
         var creature = App.Find("Creature5").transform;
         App.Run("frames 70\ntouch 0 600 300\nframes 3");
         Assert.False(App.Get<JoyStickScript>("JoyStick").touchIn);
@@ -228,11 +226,11 @@ public class ArSceneTests
         Assert.Equal(Mathf.Cos(heading), step.z / step.magnitude, 2);
 
         App.Run("touch 0 400 510");
-        Assert.Equal(172.5f, At("JoyMainD").Rect.x, 2);
+        Assert.Equal(172.5f, App.Drawing("JoyMainD").Rect.x, 2);
         App.Run("release 0\nframes 2");
         var rest = creature.localPosition;
         Assert.True(App.Playing("Creature5", "wait"));
-        Assert.NotNull(At("JoyMainA"));
+        Assert.True(App.Drawn("JoyMainA"));
         App.Run("frames 5");
         Assert.Equal(rest, creature.localPosition);
         Assert.Empty(Host.Errors);

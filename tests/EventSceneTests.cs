@@ -14,8 +14,6 @@ public class EventSceneTests
         Host.Frame();
     }
 
-    static Drawn Drawing(string texture) => GUI.LastFrame.Single(d => d.Texture && d.Texture.name == texture);
-
     static string ModelName(int n) => "GlobalScript_1_" + (n <= 10 ? 20 + n : n);
 
     /// <summary>Only the stored card's model is shown, waits with its voice, and its holder plays music.</summary>
@@ -47,7 +45,7 @@ public class EventSceneTests
         Assert.False(App.Drawn("Touchbox"));
         Assert.False(App.Drawn("Touchbox1"));
 
-        Assert.Equal("(930, 10, 60, 60)", Drawing("HomeA").Rect.ToString());
+        Assert.Equal("(930, 10, 60, 60)", App.Drawing("HomeA").Rect.ToString());
         App.Run("tap 960 40");
         Assert.Equal("eventTOsmart", Host.SceneName);
         App.Run("frames 4");
@@ -71,7 +69,7 @@ public class EventSceneTests
             App.Run("frames 10");
             AssertOnlyModelShown(n);
             if (!groups.TryGetValue(n, out var button)) continue;
-            Assert.Equal("(800, 500, 90, 90)", Drawing(button).Rect.ToString());
+            Assert.Equal("(800, 500, 90, 90)", App.Drawing(button).Rect.ToString());
             foreach (var other in new[] { "PuzzleA", "FossilA", "IdenA" }.Where(b => b != button))
                 Assert.False(App.Drawn(other), $"TargetNum {n} draws {other}");
             Assert.Empty(Host.Errors);
@@ -98,10 +96,10 @@ public class EventSceneTests
     {
         OpenEvent(3);
         var xs = new List<float>();
-        for (int i = 0; i < 12; i++) { xs.Add(Drawing("Bt_bg").Rect.x); Host.Frame(); }
+        for (int i = 0; i < 12; i++) { xs.Add(App.Drawing("Bt_bg").Rect.x); Host.Frame(); }
         for (int i = 1; i < 10; i++) Assert.True(xs[i] < xs[i - 1], string.Join(", ", xs));
         Assert.All(xs.Skip(9), x => Assert.Equal(490f, x));
-        Assert.Equal("(445, 500, 45, 90)", Drawing("show_btn").Rect.ToString());
+        Assert.Equal("(445, 500, 45, 90)", App.Drawing("show_btn").Rect.ToString());
 
         var menu = App.Get<EventbuttonScript>("GUI_base");
         App.Run("tap 845 545\nframes 1");
@@ -124,8 +122,8 @@ public class EventSceneTests
 
         App.Run("tap 467 545\nframes 10");
         Assert.False(menu.menu_open);
-        Assert.Equal(1000f, Drawing("Bt_bg").Rect.x);
-        Assert.Equal("(955, 500, 45, 90)", Drawing("hidden_btn").Rect.ToString());
+        Assert.Equal(1000f, App.Drawing("Bt_bg").Rect.x);
+        Assert.Equal("(955, 500, 45, 90)", App.Drawing("hidden_btn").Rect.ToString());
         Assert.Empty(Host.Errors);
     }
 

@@ -6,15 +6,13 @@ using Xunit;
 /// <summary>Jobs 1-3 and 11: the Verify screen and its lock check, the Menu, the ocean map's Home.</summary>
 public class VerifyMenuTests
 {
-    static string RectOf(string texture) => GUI.LastFrame.Single(d => d.Texture && d.Texture.name == texture).Rect.ToString();
-
     [Fact]
     public void VerifyWithoutCardOffersHomeAndTestPageButNoContinue()
     {
         App.Open("Verify");
         App.Run("frames 3");
         Assert.True(App.Drawn("verify_back"));
-        Assert.Equal("(320, 510, 360, 90)", RectOf("testpage_button_A"));
+        Assert.Equal("(320, 510, 360, 90)", App.Drawing("testpage_button_A").Rect.ToString());
         Assert.False(App.Drawn("verify_unlock"));
         Assert.False(App.Drawn("continue_button_A"));
         Assert.False(App.Get<CheckLockState>("CheckLockState").isUnlock);
@@ -25,7 +23,7 @@ public class VerifyMenuTests
         Assert.Contains("[open] http://testpage.example/test/ocean/testpage.html", App.Output.ToString());
         Assert.Equal("Verify", Host.SceneName);
 
-        Assert.Equal("(870, 40, 90, 90)", RectOf("gohome"));
+        Assert.Equal("(870, 40, 90, 90)", App.Drawing("gohome").Rect.ToString());
         App.Run("tap 915 85");
         Assert.Equal("Menu", Host.SceneName);
         Assert.Empty(Host.Errors);
@@ -37,7 +35,7 @@ public class VerifyMenuTests
         App.Open("Verify");
         App.Run("card FrameMarker01 seen\nframes 1");
         Assert.True(App.Drawn("verify_unlock"));
-        Assert.Equal("(320, 360, 360, 96)", RectOf("continue_button_A"));
+        Assert.Equal("(320, 360, 360, 96)", App.Drawing("continue_button_A").Rect.ToString());
         App.Run("tap 500 390\nframes 5");
         Assert.Equal("Verify", Host.SceneName);
         App.Run("frames 2");
@@ -96,7 +94,7 @@ public class VerifyMenuTests
         Assert.True(App.Playing("Menu_Button", "help"));
         Assert.True(click.isPlaying);
         Assert.True(App.Drawn("helpBox_home"));
-        Assert.Equal("(900, 40, 60, 60)", RectOf("close"));
+        Assert.Equal("(900, 40, 60, 60)", App.Drawing("close").Rect.ToString());
 
         App.Run("frames 40\ntap 500 480");
         Assert.False(App.Playing("Menu_Button", "help"));
