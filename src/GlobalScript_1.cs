@@ -157,6 +157,7 @@ public class GlobalScript_1 : MonoBehaviour {
 					{
 						transform.audio.Stop();
 						PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+						basebtnScript.roar = false;
 						state = animation[ANI_WAIT];
 						transform.audio.loop = false;
 						transform.audio.clip = (AudioClip)audioClips[1];
@@ -197,6 +198,7 @@ public class GlobalScript_1 : MonoBehaviour {
 					{
 						transform.audio.Stop();
 						PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+						basebtnScript.eat_1 = false;
 						state = animation[ANI_WAIT];
 						transform.audio.loop = false;
 						transform.audio.clip = (AudioClip)audioClips[1];

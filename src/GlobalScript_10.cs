@@ -156,6 +156,7 @@ public class GlobalScript_10 : MonoBehaviour {
 					{
 						transform.audio.Stop();
 						PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+						basebtnScript.roar = false;
 						state = animation[ANI_WAIT];
 						transform.audio.loop = false;
 						transform.audio.clip = (AudioClip)audioClips[1];
@@ -195,6 +196,7 @@ public class GlobalScript_10 : MonoBehaviour {
 					{
 						transform.audio.Stop();
 						PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+						basebtnScript.eat_1 = false;
 						state = animation[ANI_WAIT];
 						transform.audio.loop = false;
 						transform.audio.clip = (AudioClip)audioClips[1];

@@ -172,6 +172,7 @@ public class GlobalScript_13 : MonoBehaviour
 					transform.audio.Stop();
 					
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					bBS.roar = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = (AudioClip)audioClips[(int)PlayIndexPart.PLAY_INDEX_WAIT + 1];
@@ -205,6 +206,7 @@ public class GlobalScript_13 : MonoBehaviour
 					transform.audio.Stop();
 					
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					bBS.eat_1 = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = (AudioClip)audioClips[(int)PlayIndexPart.PLAY_INDEX_WAIT + 1];

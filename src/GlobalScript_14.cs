@@ -170,6 +170,7 @@ public class GlobalScript_14 : MonoBehaviour
 					transform.audio.Stop();
 					
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					bBS.roar = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = (AudioClip)audioClips[(int)PlayIndexPart.PLAY_INDEX_WAIT + 1];
@@ -203,6 +204,7 @@ public class GlobalScript_14 : MonoBehaviour
 					transform.audio.Stop();
 					
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					bBS.eat_1 = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = (AudioClip)audioClips[(int)PlayIndexPart.PLAY_INDEX_WAIT + 1];

@@ -153,6 +153,7 @@ public class GlobalScript_2 : MonoBehaviour
 				{
 					transform.audio.Stop();
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					stateScript.roar = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = audioClips[1] as AudioClip;

@@ -144,6 +144,7 @@ public class GlobalScript_3 : MonoBehaviour
 				{
 					transform.audio.Stop();
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					stateScript.roar = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = audioClips[1] as AudioClip;
@@ -179,6 +180,7 @@ public class GlobalScript_3 : MonoBehaviour
 				{
 					transform.audio.Stop();
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					stateScript.eat_1 = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = audioClips[1] as AudioClip;

@@ -138,6 +138,7 @@ public class GlobalScript_5 : MonoBehaviour
                     {
                         transform.audio.Stop();
                         PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+                        base_script.roar = false;
                         state = animation[ANI_WAIT];
                         transform.audio.loop = false;
                         transform.audio.clip = (AudioClip)audioClips[1];

@@ -139,6 +139,7 @@ public class GlobalScript_6 : MonoBehaviour
                     {
                         transform.audio.Stop();
                         PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+                        base_script.roar = false;
                         state = animation[ANI_WAIT];
                         transform.audio.loop = false;
                         transform.audio.clip = (AudioClip)audioClips[1];
@@ -166,6 +167,7 @@ public class GlobalScript_6 : MonoBehaviour
                     {
                         transform.audio.Stop();
                         PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+                        base_script.eat_1 = false;
                         state = animation[ANI_WAIT];
                         transform.audio.loop = false;
                         transform.audio.clip = (AudioClip)audioClips[1];

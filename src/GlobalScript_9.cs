@@ -167,6 +167,7 @@ public class GlobalScript_9 : MonoBehaviour {
 					//播放完之後播放待機動畫
 					transform.audio.Stop();
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					GUIBaseBtnScript.roar = false;
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;
 					transform.audio.clip = (AudioClip) audioClips[1];
@@ -205,6 +206,7 @@ public class GlobalScript_9 : MonoBehaviour {
 					transform.audio.Stop();
 					
 					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+					GUIBaseBtnScript.eat_1 = false;
 					
 					state = animation[ANI_WAIT];
 					transform.audio.loop = false;

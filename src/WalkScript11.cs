@@ -135,17 +135,17 @@ public class WalkScript11 : MonoBehaviour {
                     else if (moveAngle - script.MoveAngle > 180f)
                     {
                         moveAngle += rotation_speed;
-                        // This can leave moveAngle negative. From 350 toward 10 it goes 358, then
-                        // -2, then 6 and 10 through the first branch.
-                        if (moveAngle > 0f)
+                        // Wraps back past 360. From 350 toward 10 it goes 358, then 6, then 10
+                        // through the first branch.
+                        if (moveAngle > 360f)
                         {
                             moveAngle -= 360;
                         }
                     }
                 }
 
-                // Facing is 270 minus moveAngle, kept non-negative. moveAngle 300 gives 330 and -2
-                // gives 272.
+                // Facing is 270 minus moveAngle, kept non-negative. moveAngle 300 gives 330 and 90
+                // gives 180.
                 if (270f - moveAngle < 0f)
                 {
                     turn.y = (270f - moveAngle) + 360f;

@@ -127,7 +127,7 @@ public class WalkScript12 : MonoBehaviour {
 						}
 					} else if (moveAngle - script.MoveAngle > 180) {
 						moveAngle += rotation_speed;
-						if (moveAngle > 0) moveAngle -= 360;
+						if (moveAngle > 360) moveAngle -= 360;
 					}
 				}
 				

@@ -78,6 +78,24 @@ public class ArRulesTests
         Assert.Empty(Host.Errors);
     }
 
+    // The action's sound (2 s) ends before its animation, lengthened here to 2.5 s: going back
+    // to wait must still clear the menu flag, or the joystick no longer switches to walk.
+    [Theory]
+    [InlineData(12, 745, "roar")]
+    [InlineData(4, 645, "eat")]
+    public void ActionWhoseSoundEndsFirstStillLetsTheCreatureWalk(int card, int x, string clip)
+    {
+        App.Open("globalsmart");
+        App.Find($"Creature{card}").GetComponent<Animation>().AddClip(new AnimationClip(clip, 2.5f), clip);
+        App.Run($"card Card{card} seen\nframes 70\ntap {x} 545\nframes 80");
+        var menu = App.Get<BasebuttonScript>("GUI_base");
+        Assert.False(menu.roar || menu.eat_1);
+        App.Run("touch 0 170 490\nframes 5");
+        Assert.True(App.Playing($"Creature{card}", "walk"));
+        App.Run("release 0");
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void ReplayResetsPoseMenuFlagsAndDefaultAngle()
     {
