@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the event scene, its model per TargetNum, its slide-in menu and the touch interaction.</summary>
+/// <summary>The event scene, its model per TargetNum, its slide-in menu and the touch interaction.</summary>
 public class EventSceneTests
 {
     static void OpenEvent(int targetNum)

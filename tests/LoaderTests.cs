@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: each loader draws its bar over its background, growing with progress, then the next scene comes.</summary>
+/// <summary>Each loader draws its bar over its background, growing with progress, then the next scene comes.</summary>
 public class LoaderTests
 {
     /// <summary>The bar's width in the last frame drawn, which must also draw the bar's background.</summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-/// <summary>Jobs 1-3 and 11: the Verify screen and its lock check, the Menu, the ocean map's Home.</summary>
+/// <summary>The Verify screen and its lock check, the Menu, the ocean map's Home.</summary>
 public class VerifyMenuTests
 {
     [Fact]

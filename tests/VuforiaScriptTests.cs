@@ -4,7 +4,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-/// <summary>Job 12: the Vuforia scripts as the scenes and Vuforia's prefabs hold them; TouchRejectScript.</summary>
+/// <summary>The Vuforia scripts as the scenes and Vuforia's prefabs hold them; TouchRejectScript.</summary>
 public class VuforiaScriptTests
 {
     /// <summary>Builds a scene of the given objects, so Awake runs once they all are set, and runs one frame.</summary>
