@@ -69,11 +69,10 @@ public class GlobalScript_1 : MonoBehaviour {
 	//오디오 클립 가져오기
 	private void GetAudioClips()
 	{
-		audioClips = new Object[5]; //0 Enter, 1 Wait, 2 Walk, 3 Open the Mouse, 4 Eat Meat(Sound)
 		// Later code reads slots 0, 1, 3 and 4 in Enter, Wait, Walk, Roar, Eat order. So the
 		// folder at audio_path must yield at least five clips in that order, or the casts and
 		// indexes fail.
-		audioClips = Resources.LoadAll(audio_path);
+		audioClips = Resources.LoadAll(audio_path); //0 Enter, 1 Wait, 2 Walk, 3 Open the Mouse, 4 Eat Meat(Sound)
 		transform.audio.Stop();
 	}
 	

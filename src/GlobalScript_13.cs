@@ -81,8 +81,6 @@ public class GlobalScript_13 : MonoBehaviour
 	/// </summary>
 	void GetAudioClips()
 	{
-		audioClips = new Object[5];
-		
 		audioClips = Resources.LoadAll(audio_path);
 		
 		transform.audio.Stop();

@@ -72,9 +72,7 @@ public class GlobalScript_15 : MonoBehaviour
 
 	void GetAudioClips()
 	{
-		audioClips = new Object[5];
-		// The array created on the previous line is replaced here, so the folder contents alone
-		// decide the length and order.
+		// The folder contents alone decide the length and order.
 		audioClips = Resources.LoadAll (audio_path);
 		transform.audio.Stop ();
 	}

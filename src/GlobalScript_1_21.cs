@@ -71,7 +71,6 @@ public class GlobalScript_1_21 : MonoBehaviour {//strawberry stick
 
 	void GetAudioClips(){
 		//사운드 읽어오기
-		audioClips = new Object[10];
 		audioClips = Resources.LoadAll(audio_path);
 
 		transform.audio.Stop();

@@ -70,7 +70,6 @@ public class GlobalScript_1_22 : MonoBehaviour {//컨트롤러
 
 	void GetAudioClips(){
 		//사운드 읽어오기
-		audioClips = new Object[10];
 		audioClips = Resources.LoadAll(audio_path);
 
 		transform.audio.Stop();

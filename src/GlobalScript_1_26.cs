@@ -55,7 +55,6 @@ public class GlobalScript_1_26 : MonoBehaviour {
 	}
 	void GetAudioClips()
 	{
-		audioClips = new Object[10];
 		audioClips = Resources.LoadAll (audio_path);
 		transform.audio.Stop ();
 		transform.parent.audio.loop = true;

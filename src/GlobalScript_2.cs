@@ -71,9 +71,7 @@ public class GlobalScript_2 : MonoBehaviour
 
 	void GetAudioClips()
 	{
-		// Overwritten by LoadAll on the next line; the clip indices used later assume at least
-		// five loaded clips.
-		audioClips = new Object[5];
+		// The clip indices used later assume at least five loaded clips.
 		audioClips = Resources.LoadAll (audio_path);
 		transform.audio.Stop ();
 	}

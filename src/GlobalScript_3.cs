@@ -71,8 +71,7 @@ public class GlobalScript_3 : MonoBehaviour
 
 	void GetAudioClips()
 	{
-		// Replaced by LoadAll; clips 0, 1, 3 and 4 are used, so the folder needs five or more.
-		audioClips = new Object[5];
+		// Clips 0, 1, 3 and 4 are used, so the folder needs five or more.
 		audioClips = Resources.LoadAll (audio_path);
 		transform.audio.Stop ();
 	}

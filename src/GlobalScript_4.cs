@@ -69,8 +69,6 @@ public class GlobalScript_4 : MonoBehaviour
 
     void GetAudioClips()
     {
-        audioClips = new Object[5]; //임시
-
         // The clips are used by position: 0 entrance, 1 wait, 3 roar, 4 eat, so the folder at
         // audio_path must give at least five in that order.
         audioClips = Resources.LoadAll(audio_path);

@@ -65,8 +65,6 @@ public class GlobalScript_5 : MonoBehaviour
 
     void GetAudioClips()
     {
-        audioClips = new Object[5]; //임시
-
         audioClips = Resources.LoadAll(audio_path);
         transform.audio.Stop();
     }

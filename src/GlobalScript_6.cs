@@ -67,8 +67,6 @@ public class GlobalScript_6 : MonoBehaviour
     {
         // The clips are used by position: 0 entrance, 1 wait, 3 roar, 4 eat, so the folder at
         // audio_path must give at least five.
-        audioClips = new Object[5]; //임시
-
         audioClips = Resources.LoadAll(audio_path);
         transform.audio.Stop();
     }

@@ -90,9 +90,7 @@ public class GlobalScript_7 : MonoBehaviour {
 	}
 	
 	private void GetAudioClips(){
-		audioClips = new Object[5];
-		
-		// LoadAll replaces the five-slot array, so its length is whatever the folder holds.
+		// The array's length is whatever the folder holds.
 		audioClips = Resources.LoadAll(audio_path);
 		
 		transform.audio.Stop();

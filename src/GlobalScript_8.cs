@@ -88,8 +88,6 @@ public class GlobalScript_8 : MonoBehaviour {
 	}
 	
 	private void GetAudioClips(){
-		audioClips = new Object[5];
-		
 		audioClips = Resources.LoadAll(audio_path);
 		
 		transform.audio.Stop();

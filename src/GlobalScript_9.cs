@@ -85,8 +85,6 @@ public class GlobalScript_9 : MonoBehaviour {
 	}
 	
 	private void GetAudioClips(){
-		audioClips = new Object[5];
-		
 		audioClips = Resources.LoadAll(audio_path);
 		
 		transform.audio.Stop();

@@ -67,9 +67,8 @@ public class WalkScript11 : MonoBehaviour {
 
     void GetAudioClips()
     {
-        // LoadAll under audio_path replaces the 15-slot array. Update needs at least three
-        // entries: index 1 for waiting and 2 for walking.
-        audioClips = new Object[15];
+        // Update needs at least three entries from audio_path: index 1 for waiting and 2 for
+        // walking.
         audioClips = Resources.LoadAll(audio_path);
 
         audio.Stop();

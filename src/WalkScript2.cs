@@ -80,8 +80,6 @@ public class WalkScript2 : MonoBehaviour {
 	/// iPadでの音声エラー回避用メソッド
 	/// </summary>
 	private void GetAudioClips() {
-		//配列初期化
-		audioClips = new Object[15];
 		audioClips = Resources.LoadAll(audio_path);
 		//とりあえずAudioクリップを止める
 		transform.audio.Stop();

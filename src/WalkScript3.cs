@@ -60,7 +60,6 @@ public class WalkScript3 : MonoBehaviour {
 	}
 	
 	void GetAudioClips () {
-		audioClips = new Object[15];
 		audioClips = Resources.LoadAll(audio_path);		
 		transform.audio.Stop();
 	}

@@ -59,7 +59,6 @@ public class WalkScript7 : MonoBehaviour {
 	}
 	
 	void GetAudioClips () {
-		audioClips = new Object[15];
 		audioClips = Resources.LoadAll(audio_path);		
 		transform.audio.Stop();
 	}

@@ -65,8 +65,6 @@ public class WalkScript8 : MonoBehaviour {
 
 	void GetAudioClips(){
 
-		audioClips = new UnityEngine.Object[15];
-
 		// The wait sound is element 1 and the walk sound element 2 of this result, so the folder
 		// must yield at least three objects with clips at those positions.
 		audioClips = Resources.LoadAll (audio_path);
