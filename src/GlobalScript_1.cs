@@ -41,7 +41,7 @@ public class GlobalScript_1 : MonoBehaviour {
 		JoyObj = GameObject.FindGameObjectWithTag("JoyStick");
 		JoyScript = JoyObj.GetComponent<JoyStickScript>();
 		
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 		
 		SetAnimationPlayMode();
@@ -238,7 +238,7 @@ public class GlobalScript_1 : MonoBehaviour {
 			// The marker is not tracked. Returning to index 0 with PlayStart unchanged, and
 			// clearing the found and sound flags, lets the next detection restart the sound and
 			// reset the pose.
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop ();
@@ -290,7 +290,7 @@ public class GlobalScript_1 : MonoBehaviour {
 			transform.audio.Play();
 			transform.animation.CrossFadeQueued (ANI_WAIT);
 			
-			PlayIndex = 0; //대기상태로.
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT; //대기상태로.
 			
 			basebtnScript.onclick = false;
 			basebtnScript.walk = true;

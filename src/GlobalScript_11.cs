@@ -42,7 +42,7 @@ public class GlobalScript_11 : MonoBehaviour {
 		JoyObj = GameObject.FindGameObjectWithTag("JoyStick");
 		JoyScript = JoyObj.GetComponent<JoyStickScript>();
 		
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 		
 		SetAnimationPlayMode();
@@ -235,7 +235,7 @@ public class GlobalScript_11 : MonoBehaviour {
 		else{
 			// The marker is not tracked. Clearing these flags lets the next detection restart the
 			// sound and reset the pose.
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop ();
@@ -287,7 +287,7 @@ public class GlobalScript_11 : MonoBehaviour {
 			transform.audio.Play();
 			transform.animation.CrossFadeQueued (ANI_WAIT);
 			
-			PlayIndex = 0; //대기상태로.
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT; //대기상태로.
 			
 			basebtnScript.onclick = false;
 			basebtnScript.walk = true;

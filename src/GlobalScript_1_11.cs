@@ -52,7 +52,7 @@ public class GlobalScript_1_11 : MonoBehaviour {
 
 		SetRenderControl (false);
 
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 
 		SetAnimationPlayMode ();
@@ -124,7 +124,7 @@ public class GlobalScript_1_11 : MonoBehaviour {
 
 			// Clearing PlayStart lets the idle and its sound start afresh when the card matches
 			// again.
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			SubPlayIndex = 0;
 			PlayStart = false;
 

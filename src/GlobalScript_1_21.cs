@@ -53,7 +53,7 @@ public class GlobalScript_1_21 : MonoBehaviour {//strawberry stick
 
 		SetRenderControl (false);
 
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 
 		SetAnimationPlayMode ();
@@ -125,7 +125,7 @@ public class GlobalScript_1_21 : MonoBehaviour {//strawberry stick
 
 			// Clearing PlayStart lets the idle and its sound start afresh when the card matches
 			// again.
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			SubPlayIndex = 0;
 			PlayStart = false;
 

@@ -52,7 +52,7 @@ public class GlobalScript_1_23 : MonoBehaviour {//커피머신
 
 		SetRenderControl (false);
 
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 
 		SetAnimationPlayMode ();
@@ -124,7 +124,7 @@ public class GlobalScript_1_23 : MonoBehaviour {//커피머신
 
 			// Clearing PlayStart lets the idle and its sound start afresh when the card matches
 			// again.
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			SubPlayIndex = 0;
 			PlayStart = false;
 

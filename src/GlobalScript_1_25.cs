@@ -41,7 +41,7 @@ public class GlobalScript_1_25 : MonoBehaviour {
 		// Read only once, at Start. A missing key gives 0, which keeps the model hidden.
 		targetNum = PlayerPrefs.GetInt("TargetNum");
 		SetRenderControl (false);
-		PlayIndex = 0;
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 		PlayStart = false;
 		SetAnimationPlayMode ();
 		GetAudioClips ();
@@ -102,7 +102,7 @@ public class GlobalScript_1_25 : MonoBehaviour {
 			// This runs every frame while the number differs, so state is reset before the next
 			// showing.
 			SetRenderControl(false);
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			SubPlayIndex = 0;
 			PlayStart = false;
 			transform.animation.Stop();

@@ -244,7 +244,7 @@ public class GlobalScript_8 : MonoBehaviour {
 			}
 		}else{
 			//關閉模型
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			bFoundMarker = false;
 			transform.animation.Stop();	
 			transform.audio.Stop();	

@@ -238,7 +238,7 @@ public class GlobalScript_9 : MonoBehaviour {
 			}
 		}else{
 			//關閉模型
-			PlayIndex = 0;
+			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
 			bFoundMarker = false;
 			transform.animation.Stop();	
 			transform.audio.Stop();	
