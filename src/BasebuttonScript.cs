@@ -152,7 +152,7 @@ public class BasebuttonScript : MonoBehaviour {
 		objs = GameObject.FindGameObjectsWithTag("Target");
 		
 		obj_Help = GameObject.FindGameObjectWithTag("GUI_event");
-		script_Help = (Help_ExitScript)obj_Help.GetComponent<Help_ExitScript>();
+		script_Help = obj_Help.GetComponent<Help_ExitScript>();
 		
 		
 		cameras = Camera.allCameras;
@@ -431,7 +431,7 @@ public class BasebuttonScript : MonoBehaviour {
 			float t = (float)MenuA.width / (float)MenuA.height ;
 			
 
-					float tempWidth = Screen.width * 0.09f * 4 + margin * 5 ;;
+					float tempWidth = Screen.width * 0.09f * 4 + margin * 5 ;
 					float tempHeight = Screen.width * 0.09f;
 					// Closing slide: px moves from Screen.width - tempWidth at cnt 0 to
 					// Screen.width at cnt FRAME_RATE, pushing the bar off the right edge.
@@ -479,7 +479,7 @@ public class BasebuttonScript : MonoBehaviour {
 		
 		if(IsTracking()){
 			for(int i = 0; i < Targets.Length; i++){
-				script_ContentId = (ContentIDScript)Targets[i].GetComponentInChildren<ContentIDScript>();
+				script_ContentId = Targets[i].GetComponentInChildren<ContentIDScript>();
 				// When more than one target has a matching ContentID, the last match in Targets
 				// wins.
 				if(scriptNum == script_ContentId.ContentID){
@@ -492,7 +492,7 @@ public class BasebuttonScript : MonoBehaviour {
 		
 		
 		GameObject obj_Help = GameObject.FindGameObjectWithTag("GUI_event");
-		Help_ExitScript script_Help = (Help_ExitScript)obj_Help.GetComponent<Help_ExitScript>();
+		Help_ExitScript script_Help = obj_Help.GetComponent<Help_ExitScript>();
 		
 		// Menu buttons are not drawn while the help screen or the photo preview is showing.
 		if(!script_Help.help_onclick && !photo_Show)
@@ -587,7 +587,7 @@ public class BasebuttonScript : MonoBehaviour {
 
 
 		GameObject objJoyStick = GameObject.FindGameObjectWithTag("JoyStick");
-		JoyStickScript scriptJoyStick = (JoyStickScript)objJoyStick.GetComponent<JoyStickScript>();
+		JoyStickScript scriptJoyStick = objJoyStick.GetComponent<JoyStickScript>();
 		
 		
 		

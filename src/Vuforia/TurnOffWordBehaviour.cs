@@ -11,7 +11,7 @@ namespace Vuforia
             {
                 // Disable the main word mesh renderer
                 var renderer = GetComponent<MeshRenderer>();
-                Destroy((Renderer)renderer);
+                Destroy(renderer);
 
                 // Remove the Text gameobject, which contains
                 // the TextMesh component, responsible for rendering
