@@ -27,7 +27,7 @@ public class BasebuttonScript : MonoBehaviour {
 	float FRAME_RATE = 10;
 	
 	
-	GameObject SacnObj;
+	GameObject ScanObj;
 	Texture2D MenuA;
 	Texture2D MenuD;
 	Texture2D Menubar;
@@ -141,8 +141,8 @@ public class BasebuttonScript : MonoBehaviour {
 		GetButtonTextureFromResource();
 		MakeBtnStyle();
 
-		SacnObj = GameObject.FindGameObjectWithTag("Scan");
-		SacnObj.transform.animation["ani01"].wrapMode = WrapMode.Loop; //스캔이미지 무한반복
+		ScanObj = GameObject.FindGameObjectWithTag("Scan");
+		ScanObj.transform.animation["ani01"].wrapMode = WrapMode.Loop; //스캔이미지 무한반복
 		
 		
 		//Photo
@@ -640,7 +640,7 @@ public class BasebuttonScript : MonoBehaviour {
 
 				}
 				
-				InitValue();
+				MakeEatButton();
 				
 				
 			}else if(scriptNum == 11 || scriptNum == 12 || scriptNum == 13 || scriptNum == 14 || scriptNum == 15)
@@ -662,7 +662,7 @@ public class BasebuttonScript : MonoBehaviour {
 				
 				}
 				
-				InitValue();
+				MakeEatButton();
 				
 			}     
 			
@@ -723,16 +723,16 @@ public class BasebuttonScript : MonoBehaviour {
 			}
 			
 			//마커가 눈에 띄지않는다면 다시 애니메이션 플레이 이외 basebuttonscript중에서 한번만 실행
-			if(SacnObj.transform.animation.IsPlaying("ani01")){
-				SacnObj.transform.animation.Stop();
+			if(ScanObj.transform.animation.IsPlaying("ani01")){
+				ScanObj.transform.animation.Stop();
 				SetRenderControl(false);
 			}
 
 		}else{
 			
 			//마커가 눈에 띄지않는다면 다시 애니메이션 플레이 이외 basebuttonscript중에서 한번만 실행
-			if(!SacnObj.transform.animation.IsPlaying("ani01")){
-				SacnObj.transform.animation.Play("ani01");
+			if(!ScanObj.transform.animation.IsPlaying("ani01")){
+				ScanObj.transform.animation.Play("ani01");
 				SetRenderControl(true);
 			}
 			
@@ -831,7 +831,7 @@ public class BasebuttonScript : MonoBehaviour {
 	}
 	
 	
-	void InitValue()
+	void MakeEatButton()
 	{
 		 if (GUI.Button (EatRect, string.Empty, EatStyle))
 			{
@@ -846,7 +846,7 @@ public class BasebuttonScript : MonoBehaviour {
 	void 	SetRenderControl(bool flag)
 	{
 		// Turns the renderers under the scan object on or off together with its animation.
-		Renderer[] comps = SacnObj.transform.GetComponentsInChildren<Renderer>();
+		Renderer[] comps = ScanObj.transform.GetComponentsInChildren<Renderer>();
 		foreach(Renderer comp in comps){
 			comp.enabled = flag;
 			

@@ -157,7 +157,7 @@ public class EventbuttonScript : MonoBehaviour {
 					transform.audio.Play();
 					
 				}
-				InitValue();
+				MakeModeButtons();
 			}
 		}
 		//화석
@@ -185,7 +185,7 @@ public class EventbuttonScript : MonoBehaviour {
 				transform.audio.Play();
 			}
 			
-			InitValue();
+			MakeModeButtons();
 			
 		}
 		//동물판별
@@ -206,7 +206,7 @@ public class EventbuttonScript : MonoBehaviour {
 				transform.audio.Play();
 			}
 			
-			InitValue();
+			MakeModeButtons();
 			
 			if(even_text == true && targetNum == 8){
 				GUI.Label(text_identy1Rect, string.Empty, text_identy1Style);
@@ -506,7 +506,7 @@ public class EventbuttonScript : MonoBehaviour {
 	}
 	
 	//버튼 이벤트
-	private void InitValue(){
+	private void MakeModeButtons(){
 		// These buttons are shared by every target group. Each press selects one mode, clears the
 		// others and sets menu_open.
 		if(GUI.Button (ThreatRect,string.Empty,ThreatStyle)){
