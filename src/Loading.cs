@@ -27,14 +27,14 @@ public class Loading : MonoBehaviour {
 	void Start () {
 		// The bar sits a little right of and below the background. On a 1000x800 screen the
 		// background is at (125, 400) and the bar at (137, 408).
-		float w = (Screen.width -(Screen.width*0.5f))/4+Screen.height*0.015f;
-		float h = (Screen.height/2)+Screen.height*0.01f;
-		float w1 =(Screen.width -(Screen.width*0.5f))/4;
-		float h1 = (Screen.height/2);
-		float w2 = (Screen.width*0.65f);
-		float h2 = (Screen.height*0.08f);
-		float w3 = (Screen.width*0.75f);
-		float h3 = (Screen.height*0.1f);
+		float barX = (Screen.width -(Screen.width*0.5f))/4+Screen.height*0.015f;
+		float barY = (Screen.height/2)+Screen.height*0.01f;
+		float barbgX =(Screen.width -(Screen.width*0.5f))/4;
+		float barbgY = (Screen.height/2);
+		float barWidth = (Screen.width*0.65f);
+		float barHeight = (Screen.height*0.08f);
+		float barbgWidth = (Screen.width*0.75f);
+		float barbgHeight = (Screen.height*0.1f);
 		//=========================================================Init Texture map
 		loadbar = ( Resources.Load( "Images/GUI/bar" ) as Texture2D );
 		loadbarbg = ( Resources.Load( "Images/GUI/bar_bg" ) as Texture2D );
@@ -47,8 +47,8 @@ public class Loading : MonoBehaviour {
 		barbgStyle.alignment = TextAnchor.MiddleCenter;
 		barbgStyle.normal.background = loadbarbg;
 		//=========================================================Init rect
-		barRect = new Rect (w, h, w2, h2);
-		barbgRect = new Rect (w1, h1, w3, h3);
+		barRect = new Rect (barX, barY, barWidth, barHeight);
+		barbgRect = new Rect (barbgX, barbgY, barbgWidth, barbgHeight);
 		
 		// The coroutine runs up to its first yield right here, so async is already set before the
 		// first OnGUI reads it.

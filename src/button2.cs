@@ -28,17 +28,17 @@ public class button2 :MonoBehaviour {
 	void Start () {
 		
 		// Centre-left placement. On a 1000x600 screen, x = (1000-500)/4 + 9 = 134.
-		float x = (((Screen.width)-(Screen.width*0.5f))/4f + (Screen.height*0.015f));
-		float y = Screen.height/2 + (Screen.height*0.01f);
+		float barX = (((Screen.width)-(Screen.width*0.5f))/4f + (Screen.height*0.015f));
+		float barY = Screen.height/2 + (Screen.height*0.01f);
 		
-		float x1 = (((Screen.width)-(Screen.width*0.5f))/4f);
-		float y1 = Screen.height/2;
+		float barbgX = (((Screen.width)-(Screen.width*0.5f))/4f);
+		float barbgY = Screen.height/2;
 		
-		float w = Screen.width*0.65f;
-		float h = Screen.height*0.08f;
+		float barWidth = Screen.width*0.65f;
+		float barHeight = Screen.height*0.08f;
 		
-		float w2 = Screen.width*0.75f;
-		float h2 = Screen.height*0.1f;
+		float barbgWidth = Screen.width*0.75f;
+		float barbgHeight = Screen.height*0.1f;
 		
 		loadbar = Resources.Load("Images/GUI/bar") as Texture2D; 
 		loadbarbg = Resources.Load("Images/GUI/bar_bg") as Texture2D; 
@@ -51,8 +51,8 @@ public class button2 :MonoBehaviour {
 		barbgStyle.alignment = TextAnchor.MiddleCenter;   
 		barbgStyle.normal.background = loadbarbg;
 		
-		barRect = new Rect(x,y,w,h); 
-		barbgRect = new Rect(x1,y1,w2,h2); 
+		barRect = new Rect(barX,barY,barWidth,barHeight); 
+		barbgRect = new Rect(barbgX,barbgY,barbgWidth,barbgHeight); 
 		
 		StartCoroutine("StartLoad","globalsmart");
 		

@@ -29,17 +29,17 @@ public class mapTOsmart :MonoBehaviour {
 	void Start () {
 		
 		// On a 1000x600 screen, x = (1000-500)/2 + 9 = 259 and y = 400 + 9 = 409.
-		float x = (((Screen.width)-(Screen.width*0.5f))/2f + (Screen.height*0.015f));
-		float y = (Screen.height/3)*2 + (Screen.height*0.015f);
+		float barX = (((Screen.width)-(Screen.width*0.5f))/2f + (Screen.height*0.015f));
+		float barY = (Screen.height/3)*2 + (Screen.height*0.015f);
 		
-		float x1 = (((Screen.width)-(Screen.width*0.5f))/2f);
-		float y1 = (Screen.height/3)*2;
+		float barbgX = (((Screen.width)-(Screen.width*0.5f))/2f);
+		float barbgY = (Screen.height/3)*2;
 		
-		float w = Screen.width*0.45f;
-		float h = Screen.height*0.035f;
+		float barWidth = Screen.width*0.45f;
+		float barHeight = Screen.height*0.035f;
 		
-		float w2 = Screen.width*0.55f;
-		float h2 = Screen.height*0.07f;
+		float barbgWidth = Screen.width*0.55f;
+		float barbgHeight = Screen.height*0.07f;
 		
 		loadbar = Resources.Load("Images/GUI/bar") as Texture2D; 
 		loadbarbg = Resources.Load("Images/GUI/bar_bg") as Texture2D; 
@@ -52,8 +52,8 @@ public class mapTOsmart :MonoBehaviour {
 		barbgStyle.alignment = TextAnchor.MiddleCenter;   
 		barbgStyle.normal.background = loadbarbg;
 		
-		barRect = new Rect(x,y,w,h); 
-		barbgRect = new Rect(x1,y1,w2,h2); 
+		barRect = new Rect(barX,barY,barWidth,barHeight); 
+		barbgRect = new Rect(barbgX,barbgY,barbgWidth,barbgHeight); 
 		
 		StartCoroutine("StartLoad","globalsmart");
 		
