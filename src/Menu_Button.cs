@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Plays the Start and Help animations and sound on tap, and draws a full-screen help image with a
@@ -27,7 +26,6 @@ public class Menu_Button : MonoBehaviour {
 
 	/// <summary> 사용자가 Help를 클릭했는지 true or false로 판단 </summary>
 	bool helpOnclick;
-	static Dictionary<string, int> ac;
 	
 	//================================================================생성자
 	void Start () {
@@ -59,7 +57,7 @@ public class Menu_Button : MonoBehaviour {
 	}
 	
 	void GetGUIRect(){
-		float temp = 10;
+		float posGap = 10;
 		
 		float w = Screen.width;
 		float h = Screen.height;
@@ -71,8 +69,8 @@ public class Menu_Button : MonoBehaviour {
 		h = w;
 		// The close button is a square 6% of the screen width, inset 40 pixels from the top right.
 		// On a 1000-wide screen it is 60x60 at (900, 40).
-		x = HelpHomeRect.width-w-temp*4;
-		y = HelpHomeRect.y+temp*4;
+		x = HelpHomeRect.width-w-posGap*4;
+		y = HelpHomeRect.y+posGap*4;
 		HelpCloseRect = new Rect (x,y, w, h);
 	}
 
