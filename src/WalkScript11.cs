@@ -59,10 +59,6 @@ public class WalkScript11 : MonoBehaviour {
 
 		obj = GameObject.FindGameObjectWithTag ("JoyStick");
 		script = obj.GetComponent<JoyStickScript>();
-
-        //BaseButton /*Script*/
-		GameObject obj_2 = GameObject.FindGameObjectWithTag ("GUI_base");
-		BasebuttonScript script_2 = obj_2.GetComponent<BasebuttonScript>();
 	}
 
     void GetAudioClips()

@@ -73,9 +73,6 @@ public class WalkScript12 : MonoBehaviour {
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		// A GameObject tagged JoyStick must exist when Start runs, or this line throws.
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
 	}
 	/// <summary>
 	/// iPadでの音声エラー回避用メソッド

@@ -70,9 +70,6 @@ public class WalkScript13 : MonoBehaviour {
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		// Start fails unless a GameObject tagged JoyStick exists.
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
 	}
 	/// <summary>
 	/// iPadでの音声エラー回避用メソッド

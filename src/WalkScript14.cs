@@ -71,9 +71,6 @@ public class WalkScript14 : MonoBehaviour {
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		// A GameObject tagged JoyStick is required before Start.
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
 	}
 	/// <summary>
 	/// iPadでの音声エラー回避用メソッド

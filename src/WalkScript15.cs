@@ -70,9 +70,6 @@ public class WalkScript15 : MonoBehaviour {
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		// Throws unless an object tagged JoyStick exists.
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
 	}
 	/// <summary>
 	/// iPadでの音声エラー回避用メソッド

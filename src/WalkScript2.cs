@@ -72,9 +72,6 @@ public class WalkScript2 : MonoBehaviour {
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		// Requires an object tagged JoyStick when Start runs.
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject GUI_Base = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript BaseButton = GUI_Base.GetComponent<BasebuttonScript>();
 	}
 	/// <summary>
 	/// iPadでの音声エラー回避用メソッド

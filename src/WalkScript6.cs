@@ -53,9 +53,6 @@ public class WalkScript6 : MonoBehaviour {
 		
 		obj = GameObject.FindGameObjectWithTag("JoyStick");
 		script = obj.GetComponent<JoyStickScript>();
-		
-		GameObject sc = GameObject.FindGameObjectWithTag("GUI_base");
-		BasebuttonScript basebtn = sc.GetComponent<BasebuttonScript>();
 	}
 	
 	void GetAudioClips () {

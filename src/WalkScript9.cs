@@ -58,9 +58,6 @@ public class WalkScript9 : MonoBehaviour {
 
 		obj = GameObject.FindGameObjectWithTag ("JoyStick");		//リンク初期設定
 		script = obj.GetComponent<JoyStickScript> ();				
-
-		GameObject go_base = GameObject.FindGameObjectWithTag ("GUI_base");
-		BasebuttonScript buttonscr = go_base.GetComponent<BasebuttonScript>();
 	}
 
 	void GetAudioClips(){
