@@ -41,17 +41,9 @@ public class TouchInteractionScript : MonoBehaviour {
 		targetNum = PlayerPrefs.GetInt("TargetNum");
 		
 		// Copies the starting world rotation so that SetDefaultRotate can restore it later.
-		mDefaultRotation = new Quaternion (
-			transform.rotation.x, 
-			transform.rotation.y, 
-			transform.rotation.z, 
-			transform.rotation.w);
+		mDefaultRotation = transform.rotation;
 		
-		mDefaultScale = new Vector3 (
-			this.transform.localScale.x,
-			this.transform.localScale.y,
-			this.transform.localScale.z
-			);
+		mDefaultScale = this.transform.localScale;
 
 		Menu = Resources.Load("Images/GUI/Touchbox") as Texture2D;
 		MenuStyle = new GUIStyle();
